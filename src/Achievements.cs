@@ -85,7 +85,7 @@ public static class Achievements
 	}
 
 	/// <summary>
-	/// Dirty entries are skipped over and nothing is reported or cleared.
+	/// Sends each dirty entry's progress to the platform as a percent, under its GPGS id, and clears its flag.
 	/// </summary>
 	public static void ReportAll() 
 	{
@@ -97,6 +97,8 @@ public static class Achievements
             {
                 continue;
             }
+            Social.ReportProgress (gcentry.gpgsID, progress[gcentry.id] * 100.0, null);
+            dirty[gcentry.id] = false;
         }
     }
 

@@ -33,6 +33,8 @@ public class BrakesGlobal : Global
         
         GameObject globalObject = Global.instance.gameObject;
 
+        CodedNotifications();
+
         GameCenter_GPGSManager.Create ();
         Gamepad.Create ();
         InputManager.instance = globalObject.AddComponent<InputManager>();     
@@ -169,8 +171,7 @@ public class BrakesGlobal : Global
 
                 int fakeprice = 12;
                 
-                // This id has two dots before "noads", unlike the other generated ids.
-                product.iapId = Application.identifier + "..noads." + fakeprice;
+                product.iapId = Application.identifier + ".noads." + fakeprice;
                 product.productIdentifier = "brakes.removeads";
                 product.localizedTitle = "移除广告";
                 product.localizedDescription = null;

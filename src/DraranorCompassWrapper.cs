@@ -43,9 +43,8 @@ public class DraranorCompassWrapper
         DraranorCompass.IncrementStat("trees_hit", GameData.treesHit);
         DraranorCompass.IncrementStat("coins_collected", GameData.coinsCollected);
 
-        // Names are listed in theme-index order. With the BrakesThemeInfo constants, "China" sits
-        // at index 7 while CHINA_INDEX is 0.
-        string[] themeNames = new string[] { "FailyFields", "DustyCanyon", "FrostyPeaks", "MagicFields", "ApocalypseDown", "Halloween", "Christmas", "China", "Japan" };
+        // Names are listed in theme-index order, as the BrakesThemeInfo constants give it.
+        string[] themeNames = new string[] { "China", "FailyFields", "DustyCanyon", "FrostyPeaks", "MagicFields", "ApocalypseDown", "Halloween", "Christmas", "Japan" };
         string themeName = (ThemeInfo.currentIndex < themeNames.Length && ThemeInfo.currentIndex >= 0)
             ? themeNames[ThemeInfo.currentIndex]
             : string.Empty;

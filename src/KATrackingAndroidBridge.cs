@@ -7,17 +7,21 @@ public static class KATrackingAndroidBridge
 
 	public static void InitSDK()
 	{
+		activity.Call("InitSDK");
 	}
 
 	public static void ShowSplash()
 	{
+		activity.Call("ShowSplash");
 	}
 
 	public static void ShowInterstitial()
 	{
+		activity.Call("ShowInterstitial");
 	}
 
 	public static void ShowRewardVideo()
 	{
+		activity.Call("ShowRewardVideo");
 	}
 }

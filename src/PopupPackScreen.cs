@@ -16,5 +16,7 @@ public class PopupPackScreen : MonoBehaviour
 
 	public void OnButtonClicked()
 	{
+		ChannelManager.Instance.CurrentPackId = "pack.timelimit";
+		GameManager.instance.LoadVehicleSelectionScene(true, false);
 	}
 }

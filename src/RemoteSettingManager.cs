@@ -27,7 +27,7 @@ public class RemoteSettingManager : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		RemoteSettings.Updated += HandleRemoteSettings;
 	}
 
 	public void HandleRemoteSettings()

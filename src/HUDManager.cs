@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HUDManager : MonoBehaviour
+{
+	public static HUDManager instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}
