@@ -72,6 +72,18 @@ public class AnimalHazardTests : GameTest
 	}
 
 	[Fact]
+	public void PatrolsItsPointsWhileThePlayerIsFar()
+	{
+		PlaceHazard(new Vector3(0, 0, -100));
+		hazard.patrolSpeed = 10;
+
+		Frames(4);
+
+		Assert.True(hazard.transform.position.x > 2);
+		Assert.Empty(animator.triggers);
+	}
+
+	[Fact]
 	public void FleesFromAnArmedPlayer()
 	{
 		PlaceHazard(new Vector3(0, 0, -12));
