@@ -12,9 +12,9 @@ public class AudioManager : MonoBehaviour
 	public static AudioManager instance;
 
 	/// <summary>
-	/// One clip a sound type, in the order of SoundType.
+	/// One clip a sound type, in the order of SoundType; the art is blank placeholders.
 	/// </summary>
-	public AudioClip[] soundEffects;
+	public AudioClip[] soundEffects = { new AudioClip(), new AudioClip(), new AudioClip() };
 
 	AudioSource source;
 

@@ -9,8 +9,7 @@ public class AnimationEventTests : GameTest
 	public AnimationEventTests()
 	{
 		audio = Make<AudioSource>("AudioManager");
-		AudioManager manager = audio.gameObject.AddComponent<AudioManager>();
-		manager.soundEffects = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+		audio.gameObject.AddComponent<AudioManager>();
 	}
 
 	[Fact]
