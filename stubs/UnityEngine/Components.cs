@@ -91,7 +91,6 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public AudioClip clip;
 		public bool isPlaying;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 

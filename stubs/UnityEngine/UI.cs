@@ -48,7 +48,6 @@ namespace UnityEngine
 {
 	public class AsyncOperation
 	{
-		public bool isDone = true;
 	}
 }
 
