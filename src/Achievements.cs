@@ -32,9 +32,9 @@ public static class Achievements
 
     public static void SetProgress (int id, float progress)
     {		
-        // An entry is marked dirty only when progress goes up. Setting a lower value overwrites
-        // the progress and clears the flag.
-        dirty[id] = Achievements.progress[id] < progress;
+        // An entry is marked dirty when progress goes up, and stays dirty when the same value is set
+        // again. Setting a lower value overwrites the progress and clears the flag.
+        dirty[id] = Achievements.progress[id] < progress || dirty[id] && Achievements.progress[id] == progress;
         Achievements.progress [id] = progress;
 	}
 

@@ -14,7 +14,7 @@ public class DateTimeManager : MonoBehaviour
 		{
 			ResetDailyData();
 		}
-		lastLoginTime = DateTime.UtcNow;
+		lastLoginTime = DateTime.Now;
 		PlayerPrefs.SetString(KEY_LOGIN_TIME, lastLoginTime.ToString());
 	}
 

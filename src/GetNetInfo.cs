@@ -29,5 +29,6 @@ public class GetNetInfo : MonoBehaviour
 		yield return www.SendWebRequest();
 
 		text.text = www.downloadHandler.text;
+		www.Dispose();
 	}
 }

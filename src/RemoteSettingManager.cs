@@ -33,8 +33,8 @@ public class RemoteSettingManager : MonoBehaviour
 	public void HandleRemoteSettings()
 	{
 		IsShowRewardInterstitial = RemoteSettings.GetBool("IS_SHOW_REWARD_INTERSTITIAL");
-		BonusAdReward = RemoteSettings.GetInt("BONUS_AD_REWARD");
-		BonusAdLimit = RemoteSettings.GetInt("BONUS_AD_LIMIT");
+		BonusAdReward = RemoteSettings.GetInt("BONUS_AD_REWARD", BonusAdReward);
+		BonusAdLimit = RemoteSettings.GetInt("BONUS_AD_LIMIT", BonusAdLimit);
 
 		isShowRewardCoinButton = IsShowRewardInterstitial;
 		reward = BonusAdReward;

@@ -34,9 +34,15 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
-	public void LowerProgressClearsTheDirtyFlag()
+	public void SameProgressKeepsAndLowerProgressClearsTheDirtyFlag()
 	{
 		Achievements.SetProgress("Trees50", 0.5f);
+		Achievements.SetProgress("Trees50", 0.5f);
+		Achievements.ReportAll();
+		Assert.Equal(50, Social.progress["gpgs.trees50"], 3);
+		Social.progress.Clear();
+
+		Achievements.SetProgress("Trees50", 0.6f);
 		Achievements.SetProgress("Trees50", 0.2f);
 
 		Achievements.ReportAll();

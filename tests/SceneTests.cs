@@ -53,7 +53,7 @@ public class SceneTests : GameTest
 
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowLuckyPack"));
 		Assert.Equal(0, PlayerPrefs.GetInt("BonusAdAmount"));
-		Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString("lastLoginTime")).ToLocalTime().Date);
+		Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString("lastLoginTime")).Date);
 	}
 
 	[Fact]
@@ -65,6 +65,30 @@ public class SceneTests : GameTest
 		Engine.Frame(0.1f);
 
 		Assert.Equal(-1, PlayerPrefs.GetInt("ShowLuckyPack", -1));
+	}
+
+	[Fact]
+	public void LoginTimeIsKeptInTheLocalDay()
+	{
+		// A zone whose date is not UTC's now, so that a login time kept in UTC falls on another day.
+		string zone = Environment.GetEnvironmentVariable("TZ");
+		Environment.SetEnvironmentVariable("TZ", DateTime.UtcNow.Hour >= 10 ? "Etc/GMT-14" : "Etc/GMT+12");
+		TimeZoneInfo.ClearCachedData();
+		try
+		{
+			Make<DateTimeManager>("DateTime");
+			Engine.Frame(0.1f);
+			Make<DateTimeManager>("DateTime");
+			Engine.Frame(0.1f);
+
+			Assert.Equal(-1, PlayerPrefs.GetInt("ShowLuckyPack", -1));
+			Assert.Equal(DateTime.Today, DateTime.Parse(PlayerPrefs.GetString("lastLoginTime")).Date);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("TZ", zone);
+			TimeZoneInfo.ClearCachedData();
+		}
 	}
 
 	[Fact]

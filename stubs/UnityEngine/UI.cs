@@ -87,5 +87,10 @@ namespace UnityEngine.Networking
 			}
 			return new AsyncOperation();
 		}
+
+		// Nothing native is held here.
+		public void Dispose()
+		{
+		}
 	}
 }
