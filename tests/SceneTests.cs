@@ -59,17 +59,6 @@ public class SceneTests : GameTest
 	[Fact]
 	public void SameDayResetsNothing()
 	{
-		PlayerPrefs.SetString("lastLoginTime", DateTime.Today.ToString());
-
-		Make<DateTimeManager>("DateTime");
-		Engine.Frame(0.1f);
-
-		Assert.Equal(-1, PlayerPrefs.GetInt("ShowLuckyPack", -1));
-	}
-
-	[Fact]
-	public void LoginTimeIsKeptInTheLocalDay()
-	{
 		// A zone whose date is not UTC's now, so that a login time kept in UTC falls on another day.
 		string zone = Environment.GetEnvironmentVariable("TZ");
 		Environment.SetEnvironmentVariable("TZ", DateTime.UtcNow.Hour >= 10 ? "Etc/GMT-14" : "Etc/GMT+12");
