@@ -13,6 +13,5 @@ public class AE_PlayFX : MonoBehaviour
 		AudioManager.instance.PlaySoundEffect(sound);
 		FXManager.instance.CreateFX(fx, xForm.position, xForm.rotation);
 		objectToMessage.SendMessage(message);
-		return;
 	}
 }

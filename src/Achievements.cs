@@ -146,8 +146,7 @@ public static class Achievements
                 {
                     continue;
                 }
-		        double progcompleted = achievement.percentCompleted;
-		        SetProgress (gcentry.id, (float)(progcompleted * 0.01));
+		        SetProgress (gcentry.id, (float)(achievement.percentCompleted * 0.01));
             }
             NoReport ();
         });

@@ -299,8 +299,7 @@ public class BrakesGlobal : Global
             notif.onTap = () =>
             {                            
                 DynamicDialog dd = new DynamicDialog (HUDManager.instance.transform.root.Find ("DynamicDialog"));
-                string url = string.Empty;
-                url = "https://play.google.com/store/apps/details?id=com.spungegames.failyskater";
+                string url = "https://play.google.com/store/apps/details?id=com.spungegames.failyskater";
 
                 dd.Show(null, Translation.Format("common.tryourothergame", gamename), (result) => {
                     // Both answers are recorded; the flag is true only when the offer was
