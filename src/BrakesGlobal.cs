@@ -225,7 +225,7 @@ public class BrakesGlobal : Global
             // window comes back every year.
             newPack.SetValidPeriod(new System.DateTime(System.DateTime.Today.Year,  12, 24), new System.DateTime(System.DateTime.Today.Year, 12, 26));
             newPack.price = 12;
-            newPack.iapId = Application.identifier + ".christmas." + 12;
+            newPack.iapId = Application.identifier + ".christmas." + newPack.price;
             PurchasePacks.AddPack(newPack);
         }
 
@@ -237,7 +237,7 @@ public class BrakesGlobal : Global
             newPack.title = "尾牙祭礼包";
             newPack.SetValidPeriod(new System.DateTime(System.DateTime.Today.Year,  1, 19), new System.DateTime(System.DateTime.Today.Year,1, 21));
             newPack.price = 6;
-            newPack.iapId = Application.identifier + ".year." + 6;
+            newPack.iapId = Application.identifier + ".year." + newPack.price;
             PurchasePacks.AddPack(newPack);
         }
 
@@ -250,7 +250,7 @@ public class BrakesGlobal : Global
             newPack.price = 28;
             // This window is fixed to the same dates every year, not to the lunar calendar.
             newPack.SetValidPeriod(new System.DateTime(System.DateTime.Today.Year,  2, 4), new System.DateTime(System.DateTime.Today.Year, 2, 10));
-            newPack.iapId = Application.identifier + ".eve." + 28;
+            newPack.iapId = Application.identifier + ".eve." + newPack.price;
             PurchasePacks.AddPack(newPack);
         }
 
@@ -262,7 +262,7 @@ public class BrakesGlobal : Global
             newPack.title = "情人节礼包";
             newPack.SetValidPeriod(new System.DateTime(System.DateTime.Today.Year, 2, 14), new System.DateTime(System.DateTime.Today.Year, 2, 16));
             newPack.price = 12;
-            newPack.iapId = Application.identifier + ".valentine." + 12;
+            newPack.iapId = Application.identifier + ".valentine." + newPack.price;
             PurchasePacks.AddPack(newPack);
         }
 
@@ -273,7 +273,7 @@ public class BrakesGlobal : Global
             newPack.productIDs = new string[] { "id.matador4", "phil.warrior1" };
             newPack.title = "幸运礼包";
             newPack.price = 16;
-            newPack.iapId = Application.identifier + ".lucky." + 16;
+            newPack.iapId = Application.identifier + ".lucky." + newPack.price;
             PurchasePacks.AddPack(newPack);
         }
     }

@@ -304,7 +304,7 @@ namespace android.os
                 return 0;
             }
             
-            if ((ret == null) || (ret.GetRawObject() == (IntPtr)0)) {
+            if ((ret == null) || (ret.GetRawObject() == IntPtr.Zero)) {
                 return 0;
             }
             
