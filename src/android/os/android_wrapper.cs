@@ -61,7 +61,7 @@ namespace android.os
         public const int LAST_CALL_TRANSACTION = 0x00ffffff;
         
         //  the characters '_', 'N', 'T', 'F' packed into an int
-        public const int INTERFACE_TRANSACTION = ((((int) '_') << 24) | (((int)'N') << 16) | (((int)'T') << 8) | (((int)'F'))); 
+        public const int INTERFACE_TRANSACTION = (('_' << 24) | ('N' << 16) | ('T' << 8) | 'F'); 
 
         public const int FLAG_ONEWAY = 0x00000001;
 
